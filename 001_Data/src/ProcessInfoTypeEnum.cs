@@ -1,0 +1,10 @@
+namespace Data
+{
+    /// <summary>
+    /// What kind of entry a ProcessInfo describes.
+    /// </summary>
+    public enum ProcessInfoTypeEnum
+    {
+        Process
+    }
+}
