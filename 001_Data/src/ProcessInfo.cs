@@ -14,7 +14,7 @@ using LumenWorks.Framework.IO.Csv;
 using Common;
 
 namespace Data {
-    public class ProcessInfo : BaseObject {
+    public class ProcessInfo : BaseObject, INotifyPropertyChanged {
         private string _path;
         private Bitmap _image;
         private Bitmap _bigImage;
@@ -133,7 +133,10 @@ namespace Data {
             this.CpuPercent = (int)(this._totalProcessorTime - this._prevTotalProcessorTime).TotalMilliseconds / 100;
             if (this.CpuPercent != tmpCpuPercent) this.NotifyPropertyChanged("CpuPercent");
         }
+        public event PropertyChangedEventHandler PropertyChanged;
+
         private void NotifyPropertyChanged(String name) {
+            if (this.PropertyChanged != null) this.PropertyChanged(this, new PropertyChangedEventArgs(name));
         }
     }
 }
