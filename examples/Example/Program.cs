@@ -22,8 +22,7 @@ class Program
         var changed = new List<string>();
         info.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
         DateTime until = DateTime.Now.AddSeconds(1);
-        var work = new List<string>();
-        while (DateTime.Now < until) work.Add(until.ToString());
+        while (DateTime.Now < until) { }
         info.Update(Snapshot());
         Console.WriteLine("{0} (pid {1})  {2}", info.ProcessName, info.ProcessId, info.Path);
         Console.WriteLine("memory {0}, virtual {1}, processor time {2}, CPU {3}%", info.FormattedMemory, info.FormattedVirtualMemory, info.FormattedTotalProcessorTime, info.CpuPercent);
