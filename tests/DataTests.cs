@@ -53,6 +53,7 @@ public class DataTests
         Assert.Equal(new System.Drawing.Size(16, 16), info.Image.Size);
         Assert.Equal(new System.Drawing.Size(32, 32), info.BigImage.Size);
         Assert.NotSame(image, info.Image);
+        Assert.Throws<ArgumentException>(() => image.Width);
     }
 
     [Fact]

@@ -33,15 +33,22 @@ namespace Data {
                 // Icons are extracted only when the path changes to a non-empty value. An empty
                 // path, as set by the constructor, leaves both images null.
                 if (value != this._path && !String.IsNullOrEmpty(value)) {
+                    // The images of the previous path are released, along with the icons and the
+                    // full-size bitmap that the small image is scaled from.
+                    if (this._image != null) this._image.Dispose();
+                    if (this._bigImage != null) this._bigImage.Dispose();
                     try {
-                        this._image = new Bitmap(Icon.ExtractAssociatedIcon(value).ToBitmap(), 16, 16);
+                        using (Icon icon = Icon.ExtractAssociatedIcon(value))
+                        using (Bitmap bitmap = icon.ToBitmap())
+                            this._image = new Bitmap(bitmap, 16, 16);
                     }
                     catch {
                         // If the icon cannot be read, a blank image of the same size is used.
                         this._image = new Bitmap(16, 16);
                     }
                     try {
-                        this._bigImage = Icon.ExtractAssociatedIcon(value).ToBitmap();
+                        using (Icon icon = Icon.ExtractAssociatedIcon(value))
+                            this._bigImage = icon.ToBitmap();
                     }
                     catch {
                         this._bigImage = new Bitmap(32, 32);
